@@ -215,7 +215,7 @@ namespace DralaDex.ServerConnector
             bool lang = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.Equals("it") ? true : false;
             // IntMatrix is sent as an escaped JSON string, not a nested object, e.g.
             // "IntMatrix":"{\"matrix\":[[...],...]}".
-            jsonReq += "{\"language_ita\":" + lang.ToString() + ",\"IntMatrix\":\"{\\\"matrix\\\":[";
+            jsonReq += "{\"language_ita\":" + (lang ? "true" : "false") + ",\"IntMatrix\":\"{\\\"matrix\\\":[";
             // Reads exactly the first 15 rows and 15 columns. A smaller grid throws
             // IndexOutOfRangeException, and extra cells are ignored.
             for (int i = 0; i < 15; i++)

@@ -73,7 +73,7 @@ namespace DralaDex.Views
             }
 
             //  The path where we need to search for the image
-            string path = "http://203.0.113.10/RALRIREX_file/image_products/"+ decodingResult.getCdmDecoded().getMakerId().ToString() +"/"+decodingResult.getCdmDecoded().getProductCode()+".png";
+            string path = Constants.UrlImageProducts + decodingResult.getCdmDecoded().getMakerId().ToString() +"/"+decodingResult.getCdmDecoded().getProductCode()+".png";
             // This request is synchronous and runs on the UI thread from the constructor, so the
             // page waits for the server's answer or a timeout before it shows up.
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(path);
