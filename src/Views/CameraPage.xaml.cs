@@ -13,6 +13,7 @@ namespace DralaDex.Views
         public CameraPage(MainPage mainPage)
         {
             this.mainPage = mainPage;
+            _instance = this;
             InitializeComponent();
             // Handlers go onto static events and are not removed here, so each constructed page
             // keeps receiving them.

@@ -112,6 +112,7 @@ namespace DralaDex.Views
             InitializeComponent();
             //get the devica model
             device = DependencyService.Get<CrossDevice>().GetDevice();
+            ResizeComponent(device);
 
             //check language in system and apply it
             if (language.Equals("it"))

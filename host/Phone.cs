@@ -1,0 +1,115 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace DralaDex.Host
+{
+    /// <summary>
+    /// What the phone's head does: it sets Xamarin.Forms up, registers the platform's services and
+    /// loads the app; the screen is written as text and the taps come as commands.
+    /// </summary>
+    public static class Phone
+    {
+        public static readonly PhoneDevice Device = new PhoneDevice();
+
+        static Phone()
+        {
+            Xamarin.Forms.Device.PlatformServices = new PlatformServices();
+            DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
+            DependencyService.RegisterSingleton<CrossDevice>(Device);
+            DependencyService.RegisterSingleton<IMessage>(new Toast());
+            // Page.DisplayAlert reaches the platform here; with two buttons the next input line answers.
+            MessagingCenter.Subscribe<Page, AlertArguments>(Device, Page.AlertSignalName, (page, alert) =>
+            {
+                string[] buttons = new[] { alert.Accept, alert.Cancel }.Where(button => button != null).ToArray();
+                Console.WriteLine("alert: " + alert.Title + ": " + alert.Message + " [" + string.Join(" / ", buttons) + "]" + (buttons.Length == 2 ? " (y accepts)" : ""));
+                alert.SetResult(buttons.Length == 2 && Console.ReadLine()?.Trim() == "y");
+            });
+        }
+
+        public static App Start()
+        {
+            App app = new App();
+            // The platform shows the main page; until then its alerts wait.
+            ((NavigationPage)app.MainPage).CurrentPage.IsPlatformEnabled = true;
+            return app;
+        }
+
+        /// <summary>
+        /// The page on top: the top popup, else the top modal page, else the navigation page's page.
+        /// </summary>
+        public static Page TopPage(App app)
+        {
+            if (PopupNavigation.Instance.PopupStack.Count > 0)
+                return PopupNavigation.Instance.PopupStack.Last();
+            if (app.MainPage.Navigation.ModalStack.Count > 0)
+                return app.MainPage.Navigation.ModalStack.Last();
+            return ((NavigationPage)app.MainPage).CurrentPage;
+        }
+
+        public static async Task Tap(App app, string command)
+        {
+            Page page = TopPage(app);
+            switch (command)
+            {
+                case "info":
+                    page.FindByName<ImageButton>("get_info").SendClicked();
+                    break;
+                case "camera":
+                    page.FindByName<ImageButton>("takePhoto").SendClicked();
+                    break;
+                // The phone's back key closes the top popup, else the top modal page.
+                case "back":
+                    if (PopupNavigation.Instance.PopupStack.Count > 0)
+                        await PopupNavigation.Instance.PopAsync();
+                    else if (app.MainPage.Navigation.ModalStack.Count > 0)
+                        await app.MainPage.Navigation.PopModalAsync();
+                    break;
+                default:
+                    Console.WriteLine("unknown command: " + command);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The page on top as text: its type, then each visible label's and button's text and each
+        /// picture's source.
+        /// </summary>
+        public static string Screen(App app)
+        {
+            Page page = TopPage(app);
+            var screen = new StringBuilder("[" + page.GetType().Name + "]" + Environment.NewLine);
+            Describe(page, screen);
+            return screen.ToString();
+        }
+
+        static void Describe(Element element, StringBuilder screen)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                return;
+            switch (element)
+            {
+                case Label label:
+                    screen.AppendLine("Label: " + label.Text);
+                    break;
+                case Button button:
+                    screen.AppendLine("Button: " + button.Text);
+                    break;
+                case Image image:
+                    screen.AppendLine("Image: " + Source(image.Source));
+                    break;
+                case ImageButton imageButton:
+                    screen.AppendLine("ImageButton: " + Source(imageButton.Source));
+                    break;
+            }
+            foreach (Element child in ((IElementController)element).LogicalChildren)
+                Describe(child, screen);
+        }
+
+        static string Source(ImageSource source) => (source as FileImageSource)?.File ?? (source as UriImageSource)?.Uri?.ToString();
+    }
+}

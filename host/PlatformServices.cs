@@ -1,0 +1,53 @@
+// Stand-in for the Xamarin.Forms platform that a phone head brings: no registry serves one that runs
+// here. It runs everything at once on the calling thread; members that nothing here calls throw.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace DralaDex.Host
+{
+    class PlatformServices : IPlatformServices
+    {
+        public bool IsInvokeRequired => false;
+
+        public OSAppTheme RequestedTheme => OSAppTheme.Unspecified;
+
+        public string RuntimePlatform => "Console";
+
+        public void BeginInvokeOnMainThread(Action action) => action();
+
+        public Ticker CreateTicker() => throw new NotSupportedException();
+
+        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+
+        public string GetHash(string input) => throw new NotSupportedException();
+
+        public string GetMD5Hash(string input) => throw new NotSupportedException();
+
+        public Color GetNamedColor(string name) => Color.Default;
+
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
+
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
+
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
+
+        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+
+        public void OpenUriAction(Uri uri) => throw new NotSupportedException();
+
+        public void QuitApplication() => throw new NotSupportedException();
+
+        public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
+    }
+
+    // Application reads the platform's system styles from here; this platform has none.
+    class SystemResources : ISystemResourcesProvider
+    {
+        public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+    }
+}
