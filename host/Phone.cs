@@ -1,7 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using DralaDex.CustomViews;
+using DralaDex.Views;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -14,16 +17,15 @@ namespace DralaDex.Host
     /// </summary>
     public static class Phone
     {
-        public static readonly PhoneDevice Device = new PhoneDevice();
+        public static PhoneDevice Device { get; private set; }
 
         static Phone()
         {
             Xamarin.Forms.Device.PlatformServices = new PlatformServices();
             DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
-            DependencyService.RegisterSingleton<CrossDevice>(Device);
             DependencyService.RegisterSingleton<IMessage>(new Toast());
             // Page.DisplayAlert reaches the platform here; with two buttons the next input line answers.
-            MessagingCenter.Subscribe<Page, AlertArguments>(Device, Page.AlertSignalName, (page, alert) =>
+            MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Phone), Page.AlertSignalName, (page, alert) =>
             {
                 string[] buttons = new[] { alert.Accept, alert.Cancel }.Where(button => button != null).ToArray();
                 Console.WriteLine("alert: " + alert.Title + ": " + alert.Message + " [" + string.Join(" / ", buttons) + "]" + (buttons.Length == 2 ? " (y accepts)" : ""));
@@ -33,6 +35,8 @@ namespace DralaDex.Host
 
         public static App Start()
         {
+            Device = new PhoneDevice();
+            DependencyService.RegisterSingleton<CrossDevice>(Device);
             App app = new App();
             // The platform shows the main page; until then its alerts wait.
             ((NavigationPage)app.MainPage).CurrentPage.IsPlatformEnabled = true;
@@ -54,7 +58,8 @@ namespace DralaDex.Host
         public static async Task Tap(App app, string command)
         {
             Page page = TopPage(app);
-            switch (command)
+            string[] words = command.Split(' ', 2);
+            switch (words[0])
             {
                 case "info":
                     page.FindByName<ImageButton>("get_info").SendClicked();
@@ -68,6 +73,23 @@ namespace DralaDex.Host
                         await PopupNavigation.Instance.PopAsync();
                     else if (app.MainPage.Navigation.ModalStack.Count > 0)
                         await app.MainPage.Navigation.PopModalAsync();
+                    break;
+                // The camera sees the picture FILE.
+                case "scan":
+                    if (!(page is CameraPage || page is CameraPageLive) || !Device.CameraOpen)
+                    {
+                        Console.WriteLine("the camera is closed");
+                        break;
+                    }
+                    byte[] frame = File.ReadAllBytes(words[1]);
+                    // The camera's renderer hands the picture to the page's preview.
+                    CameraPreview.setByteImage(frame);
+                    (page as CameraPage)?.FindByName<CameraPreview>("CameraPreview").PictureTaken();
+                    int[][] colors = Device.ProcessImage(frame);
+                    if (page is CameraPageLive)
+                        await MainPage.Instance.AnalyzeColorsIOSAsync(colors);
+                    else
+                        await MainPage.Instance.AnalyzeColorsAsync(colors);
                     break;
                 default:
                     Console.WriteLine("unknown command: " + command);

@@ -36,13 +36,29 @@ namespace DralaDex.Host
 
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+        public IIsolatedStorageFile GetUserStoreForApplication() => new ImageStore();
 
         public void OpenUriAction(Uri uri) => throw new NotSupportedException();
 
         public void QuitApplication() => throw new NotSupportedException();
 
         public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
+    }
+
+    // UriImageSource makes sure of its cache folder here; this platform loads no pictures to cache.
+    class ImageStore : IIsolatedStorageFile
+    {
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(true);
+
+        public Task CreateDirectoryAsync(string path) => throw new NotSupportedException();
+
+        public Task<bool> GetFileExistsAsync(string path) => throw new NotSupportedException();
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => throw new NotSupportedException();
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => throw new NotSupportedException();
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => throw new NotSupportedException();
     }
 
     // Application reads the platform's system styles from here; this platform has none.

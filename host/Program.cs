@@ -5,7 +5,7 @@ namespace DralaDex.Host
 {
     /// <summary>
     /// Starts the app as a phone would and prints its screen; then reads a tap a line: info, camera,
-    /// back, quit.
+    /// scan FILE, back, quit.
     /// </summary>
     static class Program
     {
