@@ -62,10 +62,10 @@ namespace DralaDex.Host
             switch (words[0])
             {
                 case "info":
-                    page.FindByName<ImageButton>("get_info").SendClicked();
+                    page.FindByName<ImageButton>("get_info")?.SendClicked();
                     break;
                 case "camera":
-                    page.FindByName<ImageButton>("takePhoto").SendClicked();
+                    page.FindByName<ImageButton>("takePhoto")?.SendClicked();
                     break;
                 // The phone's back key closes the top popup, else the top modal page.
                 case "back":
@@ -91,6 +91,15 @@ namespace DralaDex.Host
                     else
                         await MainPage.Instance.AnalyzeColorsAsync(colors);
                     break;
+                // Taps on the result page.
+                case "website":
+                case "mail":
+                    foreach (TapGestureRecognizer tap in page.FindByName<Label>(words[0])?.GestureRecognizers ?? Enumerable.Empty<IGestureRecognizer>())
+                        tap.Command.Execute(null);
+                    break;
+                case "close":
+                    page.FindByName<Button>("close")?.SendClicked();
+                    break;
                 default:
                     Console.WriteLine("unknown command: " + command);
                     break;
@@ -99,7 +108,7 @@ namespace DralaDex.Host
 
         /// <summary>
         /// The page on top as text: its type, then each visible label's and button's text and each
-        /// picture's source.
+        /// picture's source, where they have one.
         /// </summary>
         public static string Screen(App app)
         {
@@ -115,13 +124,13 @@ namespace DralaDex.Host
                 return;
             switch (element)
             {
-                case Label label:
+                case Label label when !string.IsNullOrEmpty(label.Text):
                     screen.AppendLine("Label: " + label.Text);
                     break;
                 case Button button:
                     screen.AppendLine("Button: " + button.Text);
                     break;
-                case Image image:
+                case Image image when Source(image.Source) != null:
                     screen.AppendLine("Image: " + Source(image.Source));
                     break;
                 case ImageButton imageButton:

@@ -5,7 +5,7 @@ namespace DralaDex.Host
 {
     /// <summary>
     /// Starts the app as a phone would and prints its screen; then reads a tap a line: info, camera,
-    /// scan FILE, back, quit.
+    /// scan FILE, website, mail, close, back, quit.
     /// </summary>
     static class Program
     {

@@ -9,13 +9,14 @@ namespace DralaDex.Tests
 {
     /// <summary>
     /// A decoding server on 127.0.0.1 that DRALADEX_SERVER points at: it keeps the last body posted
-    /// and answers every request with Status and Answer.
+    /// and answers it with Status and Answer, and a picture's HEAD with PictureStatus.
     /// </summary>
     sealed class TestServer : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
 
         public int Status = 200;
+        public int PictureStatus = 200;
         public string Answer = "";
         public string Body;
 
@@ -36,11 +37,16 @@ namespace DralaDex.Tests
             while (listener.IsListening)
             {
                 HttpListenerContext context = await listener.GetContextAsync();
-                if (context.Request.HttpMethod == "POST")
+                if (context.Request.HttpMethod == "HEAD")
+                {
+                    context.Response.StatusCode = PictureStatus;
+                }
+                else
+                {
                     Body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                context.Response.StatusCode = Status;
-                if (context.Request.HttpMethod != "HEAD")
+                    context.Response.StatusCode = Status;
                     context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(Answer));
+                }
                 context.Response.Close();
             }
         }
