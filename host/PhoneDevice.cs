@@ -42,9 +42,10 @@ namespace DralaDex.Host
                     for (int colour = 0; colour < Colours.Length; colour++)
                     {
                         int red = pixel.Red - Colours[colour].Red, green = pixel.Green - Colours[colour].Green, blue = pixel.Blue - Colours[colour].Blue;
-                        if (red * red + green * green + blue * blue < distance)
+                        int away = red * red + green * green + blue * blue;
+                        if (away < distance)
                         {
-                            distance = red * red + green * green + blue * blue;
+                            distance = away;
                             nearest = colour;
                         }
                     }
