@@ -38,23 +38,24 @@ namespace DralaDex.ServerConnector
         public void generateStrings()
         {
             bool italian = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "it";
+            string Line(string labelIt, string labelEn, object value) => (italian ? labelIt : labelEn) + ": " + value;
 
             string[] product =
             {
-                (italian ? "Nome" : "Name") + ": " + cdmDecoded.getProductName(),
-                (italian ? "Categoria" : "Category") + ": " + cdmDecoded.getProductCategory(),
-                (italian ? "Descrizione" : "Description") + ": " + cdmDecoded.getProductDescription(),
-                (italian ? "Prezzo" : "Price") + ": " + cdmDecoded.getProductPrice()
+                Line("Nome", "Name", cdmDecoded.getProductName()),
+                Line("Categoria", "Category", cdmDecoded.getProductCategory()),
+                Line("Descrizione", "Description", cdmDecoded.getProductDescription()),
+                Line("Prezzo", "Price", cdmDecoded.getProductPrice())
             };
             productInfoStringAndroid = string.Join("<br>", product);
             productInfoStringiOS = string.Join("<br>", product.Select(line => "-" + line));
 
             producerInfoString = string.Join(Environment.NewLine,
-                (italian ? "Nome" : "Name") + ": " + cdmDecoded.getMakerName(),
-                (italian ? "Descrizione" : "Description") + ": " + cdmDecoded.getMakerDescription(),
-                (italian ? "Indirizzo" : "Address") + ": " + cdmDecoded.getMakerAddress(),
-                (italian ? "Città" : "City") + ": " + cdmDecoded.getMakerCity(),
-                (italian ? "CAP" : "Zip code") + ": " + cdmDecoded.getMakerZipCode());
+                Line("Nome", "Name", cdmDecoded.getMakerName()),
+                Line("Descrizione", "Description", cdmDecoded.getMakerDescription()),
+                Line("Indirizzo", "Address", cdmDecoded.getMakerAddress()),
+                Line("Città", "City", cdmDecoded.getMakerCity()),
+                Line("CAP", "Zip code", cdmDecoded.getMakerZipCode()));
 
             websiteString = italian ? "Sito web: " : "Website: ";
         }

@@ -22,9 +22,10 @@ app.MapPost("/decode", async (HttpRequest request) =>
     else
     {
         // A field given in both languages is answered in the one that the app asks for.
+        string language = (bool)body["language_ita"] ? "it" : "en";
         JObject cdm = new JObject { ["decodingResult"] = code };
         foreach (JProperty field in product.Properties().Where(field => field.Name != "code"))
-            cdm[field.Name] = field.Value.Type == JTokenType.Object ? field.Value[(bool)body["language_ita"] ? "it" : "en"] : field.Value;
+            cdm[field.Name] = field.Value.Type == JTokenType.Object ? field.Value[language] : field.Value;
         answer = new JObject { ["success"] = true, ["cdm"] = cdm.ToString(Formatting.None) };
     }
     return Results.Content(answer.ToString(Formatting.None), "application/json");
