@@ -107,11 +107,12 @@ namespace DralaDex.Host
         }
 
         /// <summary>
-        /// The page on top as text: its type, then each visible label's and button's text and each
-        /// picture's source, where they have one.
+        /// The page on top as text, once what it awaits on the main thread has ended: its type, then
+        /// each visible label's and button's text and each picture's source, where they have one.
         /// </summary>
         public static string Screen(App app)
         {
+            MainThread.Instance.Settle();
             Page page = TopPage(app);
             var screen = new StringBuilder("[" + page.GetType().Name + "]" + Environment.NewLine);
             Describe(page, screen);

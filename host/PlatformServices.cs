@@ -18,7 +18,20 @@ namespace DralaDex.Host
 
         public string RuntimePlatform => "Console";
 
-        public void BeginInvokeOnMainThread(Action action) => action();
+        // What the action awaits resumes on the phone's main thread, which the screen waits for.
+        public void BeginInvokeOnMainThread(Action action)
+        {
+            SynchronizationContext caller = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(MainThread.Instance);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(caller);
+            }
+        }
 
         public Ticker CreateTicker() => throw new NotSupportedException();
 
@@ -43,6 +56,21 @@ namespace DralaDex.Host
         public void QuitApplication() => throw new NotSupportedException();
 
         public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
+    }
+
+    // The phone's main thread as far as the screen needs it: an async action started on it is
+    // pending until it ends, and Settle waits until none is.
+    class MainThread : SynchronizationContext
+    {
+        public static readonly MainThread Instance = new MainThread();
+
+        private int pending;
+
+        public override void OperationStarted() => Interlocked.Increment(ref pending);
+
+        public override void OperationCompleted() => Interlocked.Decrement(ref pending);
+
+        public void Settle() => SpinWait.SpinUntil(() => Volatile.Read(ref pending) == 0);
     }
 
     // UriImageSource makes sure of its cache folder here; this platform loads no pictures to cache.

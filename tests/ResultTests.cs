@@ -6,6 +6,7 @@ using DralaDex.Host;
 using DralaDex.Views;
 using Newtonsoft.Json.Linq;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xunit;
 
 namespace DralaDex.Tests
@@ -36,11 +37,20 @@ namespace DralaDex.Tests
         [Fact]
         public async Task ResultPageShowsTheProductItsPictureAndItsMaker()
         {
+            var picture = new TaskCompletionSource();
+            server.PictureHeld = picture.Task;
+
+            // The page opens with the product before the server has answered for the picture.
+            await MainPage.Instance.AnalyzeColorsAsync(Enumerable.Repeat(new int[15], 15).ToArray());
+            Assert.Equal("Name: Oil<br>Category: Food<br>Description: Good<br>Price: 2.5", Phone.TopPage(app).FindByName<Label>("product").Text);
+            Assert.Null(((UriImageSource)Phone.TopPage(app).FindByName<Image>("image").Source).Uri);
+            picture.SetResult();
+
             Assert.Equal(string.Join(Environment.NewLine, "[ResultPage]", "Image: logo_ralrirex_2.png", "Label: Demo code",
                 "Label: Product", "Image: " + Constants.UrlImageProducts + "7/OIL01.png",
                 "Label: Name: Oil<br>Category: Food<br>Description: Good<br>Price: 2.5", "Label: Maker",
                 "Label: Name: Acme", "Description: Mill", "Address: Via Roma 1", "City: Siena", "Zip code: 53100",
-                "Label: Website: www.acme.example", "", "Label: Mail: info@acme.example", "", "Button: Close", ""), await Scan());
+                "Label: Website: www.acme.example", "", "Label: Mail: info@acme.example", "", "Button: Close", ""), Phone.Screen(app));
         }
 
         [Fact]

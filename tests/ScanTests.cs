@@ -36,9 +36,14 @@ namespace DralaDex.Tests
         public async Task DecodedAnswerOpensTheResultPageAfterPostingTheMatrixAndLanguage()
         {
             CultureInfo.CurrentUICulture = new CultureInfo("it-IT");
-            using var server = new TestServer { Answer = new JObject { ["success"] = true, ["cdm"] = Cdm }.ToString() };
+            var answer = new TaskCompletionSource();
+            using var server = new TestServer { Answer = new JObject { ["success"] = true, ["cdm"] = Cdm }.ToString(), AnswerHeld = answer.Task };
 
-            Assert.Equal("", await MainPage.Instance.AnalyzeColorsAsync(Matrix));
+            // The call leaves the phone's thread free while the server has not answered.
+            Task<string> scan = MainPage.Instance.AnalyzeColorsAsync(Matrix);
+            Assert.False(scan.IsCompleted);
+            answer.SetResult();
+            Assert.Equal("", await scan);
 
             Assert.IsType<ResultPage>(app.MainPage.Navigation.ModalStack.Last());
             JObject body = JObject.Parse(server.Body);

@@ -9,7 +9,8 @@ namespace DralaDex.Tests
 {
     /// <summary>
     /// A decoding server on 127.0.0.1 that DRALADEX_SERVER points at: it keeps the last body posted
-    /// and answers it with Status and Answer, and a picture's HEAD with PictureStatus.
+    /// and answers it with Status and Answer, and a picture's HEAD with PictureStatus. Each answer
+    /// waits for its Held task, up to 5 s, as a slow server's would.
     /// </summary>
     sealed class TestServer : IDisposable
     {
@@ -19,6 +20,8 @@ namespace DralaDex.Tests
         public int PictureStatus = 200;
         public string Answer = "";
         public string Body;
+        public Task AnswerHeld = Task.CompletedTask;
+        public Task PictureHeld = Task.CompletedTask;
 
         public TestServer()
         {
@@ -39,11 +42,13 @@ namespace DralaDex.Tests
                 HttpListenerContext context = await listener.GetContextAsync();
                 if (context.Request.HttpMethod == "HEAD")
                 {
+                    await Task.WhenAny(PictureHeld, Task.Delay(5000));
                     context.Response.StatusCode = PictureStatus;
                 }
                 else
                 {
                     Body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    await Task.WhenAny(AnswerHeld, Task.Delay(5000));
                     context.Response.StatusCode = Status;
                     context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(Answer));
                 }

@@ -104,8 +104,8 @@ namespace DralaDex.ServerConnector
 
             try
             {
-                HttpClient client = new HttpClient(new HttpClientHandler());
-                HttpResponseMessage response = client.PostAsync(uri, content).Result;
+                HttpClient client = _client;
+                HttpResponseMessage response = await client.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {                  
                     var responseString = await response.Content.ReadAsStringAsync();

@@ -74,8 +74,6 @@ namespace DralaDex.Views
 
             //  The path where we need to search for the image
             string path = Constants.UrlImageProducts + decodingResult.getCdmDecoded().getMakerId().ToString() +"/"+decodingResult.getCdmDecoded().getProductCode()+".png";
-            // This request is synchronous and runs on the UI thread from the constructor, so the
-            // page waits for the server's answer or a timeout before it shows up.
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(path);
             request.Credentials = CredentialCache.DefaultCredentials;
             // A HEAD request only checks whether the picture exists without downloading it; the
@@ -84,24 +82,29 @@ namespace DralaDex.Views
             /*  Trying to search for a Product image from DB
              *  If the request fails because there is not the image
              *  the product image is hidden*/
-            try
+            // The request is awaited on the UI thread, so the page shows up at once and the picture
+            // is shown or hidden when the server answers.
+            Device.BeginInvokeOnMainThread(async () =>
             {
-                //Image will be taken from DB
-                request.GetResponse();
-                // Any failure of the HEAD request, such as a 404, no network or a timeout, lands
-                // in the catch and hides the picture, so a missing picture never stops the page.
-                image.Source = new UriImageSource
+                try
                 {
-                    Uri = new Uri(path),
-                    CachingEnabled = false
-                };
-                image.IsVisible = true;
-            }
-            catch
-            {
-                //Product image is hidden
-                image.IsVisible = false;
-            }
+                    //Image will be taken from DB
+                    (await request.GetResponseAsync()).Dispose();
+                    // Any failure of the HEAD request, such as a 404, no network or a timeout, lands
+                    // in the catch and hides the picture, so a missing picture never stops the page.
+                    image.Source = new UriImageSource
+                    {
+                        Uri = new Uri(path),
+                        CachingEnabled = false
+                    };
+                    image.IsVisible = true;
+                }
+                catch
+                {
+                    //Product image is hidden
+                    image.IsVisible = false;
+                }
+            });
 
 
             /*  From CdmData we extract the different strings
