@@ -104,8 +104,7 @@ namespace DralaDex.ServerConnector
 
             try
             {
-                HttpClient client = _client;
-                HttpResponseMessage response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await _client.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {                  
                     var responseString = await response.Content.ReadAsStringAsync();
@@ -157,10 +156,8 @@ namespace DralaDex.ServerConnector
                     DependencyService.Get<IMessage>().ShortAlert("Server Error");
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
-
                 // Also reached by parse and cast failures in createObj, not only by network
                 // errors.
                 strReturn = "Unable to connect";
@@ -212,7 +209,7 @@ namespace DralaDex.ServerConnector
             int[][] m = colorMatrix.getMatrix();
             //language:true if ita, false if eng
             string jsonReq = "";
-            bool lang = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.Equals("it") ? true : false;
+            bool lang = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.Equals("it");
             // IntMatrix is sent as an escaped JSON string, not a nested object, e.g.
             // "IntMatrix":"{\"matrix\":[[...],...]}".
             jsonReq += "{\"language_ita\":" + (lang ? "true" : "false") + ",\"IntMatrix\":\"{\\\"matrix\\\":[";
