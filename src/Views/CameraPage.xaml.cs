@@ -51,16 +51,16 @@ namespace DralaDex.Views
             CameraPreview.Camera = CameraOptions.Rear;
         }
 
-        internal void setRunning(bool v)
+        internal void setRunning(bool running)
         {
             // Only a false value acts; passing true leaves the camera state unchanged.
-            if(v == false)
+            if(running == false)
             {
                 // Setting Rear before StopRunning passes through both values in CameraStatic and
                 // the bound property, ending at StopRunning.
                 CameraPreview.Camera = CameraOptions.Rear;
                 CameraPreview.Camera = CameraOptions.StopRunning;
-                CameraPreview.Running = v;
+                CameraPreview.Running = running;
             }
             
         }
